@@ -17,6 +17,7 @@ public class DropOb : MonoBehaviour
     {
         if (col.gameObject.tag.Equals("Player"))
         {
+            Dropsound.enabled = true;
             if (FindObjectOfType<TapissueResolve>())
             {
                 // Longer delay gives the helper event time to run.
