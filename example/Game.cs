@@ -42,7 +42,6 @@ public static class Game
     {
         var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (word.Length == 0) return true;
-        var target = word.Length > 1 ? GameObject.Find(word[1]) : null;
         if (word[0] == "show" && word.Length == 1) Show();
         else if (word[0] == "wait")
         {
@@ -52,12 +51,13 @@ public static class Game
         }
         else if ((word[0] == "enter" || word[0] == "exit") && word.Length == 2)
         {
+            var target = GameObject.Find(word[1]);
             if (target) target.SendMessage(word[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", player);
             else Console.WriteLine("No shown object " + word[1]);
         }
         else if (word.Length == 2 || word.Length == 3 && int.TryParse(word[2], out _))
         {
-            target = GameObject.Find(word[0]);
+            var target = GameObject.Find(word[0]);
             if (!target) Console.WriteLine("No shown object " + word[0]);
             else
             {
