@@ -43,8 +43,8 @@ public class Gameplay : MonoBehaviour
 
         }
 
-        // Time.timeScale is global and survives scene loads, so the 0 set by pause or clear has to
-        // be put back here.
+        // Time.timeScale is global and survives scene loads, so the 0 set by pause, clear or fail has
+        // to be put back here.
         Time.timeScale = 1;
 
         clearedscreen.SetActive(false);
@@ -93,6 +93,7 @@ public class Gameplay : MonoBehaviour
 
     public void FailedLevel() {
         FailedScreen.SetActive(true);
+        Time.timeScale = 0f;
         // flagcleared is shared with clearLevel, so only the first of fail or clear in a scene
         // calls its ad, and coins are never added after a fail.
         if (flagcleared.Equals(0))
@@ -100,7 +101,8 @@ public class Gameplay : MonoBehaviour
             AdsCallerManager.Instance.LevelFailedAdCall();
             flagcleared = 1;
         }
-        // Cancels a pending GetExtraLife so the offer cannot open over this screen.
+        // With the countdown stopped above, cancelling a pending GetExtraLife keeps the offer off
+        // this screen.
         CancelInvoke();
     }
 

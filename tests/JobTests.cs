@@ -148,8 +148,10 @@ public class JobTests
         var output = Play("wait 60", "Gameplay FailedLevel", "Gameplay FailedLevel", "wait 3", "show");
         Assert.Single(output, line => line == "Ad video");
         Shows(output, "Failed shown", "ExtraTime hidden");
-        Play("PickPoint Pick", "enter DropPoint", "wait 2.1");
+        Play("Gameplay clearLevel");
         Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
+        Begin(1);
+        Shows(Play("wait 30", "Gameplay FailedLevel", "wait 33", "show"), "Time shown \"30S\"", "ExtraTime hidden");
     }
 
     [Fact]
