@@ -13,7 +13,7 @@ public class Gameplay : MonoBehaviour
     public GameObject clearedscreen, FailedScreen, PauseScreen,getextratime,Joystick;
     public GameObject player;
     public int RewardLevel;
-    public Material ApplyTexture,OriginalTexture,ChangeTexture;    public AudioClip buttonsound; private int flagcleared, flag1; public Material[] color;
+    public Material ApplyTexture,OriginalTexture,ChangeTexture;    public AudioClip buttonsound; private int flagcleared, flagextratime; public Material[] color;
     
     void Start()
     {
@@ -54,7 +54,7 @@ public class Gameplay : MonoBehaviour
 
         Time.timeScale = 1f;
         flagcleared = 0;
-        flag1 = 0;
+        flagextratime = 0;
              
     }
 
@@ -64,16 +64,16 @@ public class Gameplay : MonoBehaviour
         time -= Time.deltaTime;
         TimeText.text = Mathf.RoundToInt(time) + "S";
 
-        // flag1 makes the extra-time offer get scheduled only once per run-out. Clamping to 0
+        // flagextratime makes the extra-time offer get scheduled only once per run-out. Clamping to 0
         // keeps the display at "0S".
         if (time< 0.1)
         {
-            if (flag1.Equals(0))
+            if (flagextratime.Equals(0))
             {
                 Invoke("GetExtraLife", 2f);
                 //get extra life
                 Joystick.SetActive(false);
-                flag1 = 1;
+                flagextratime = 1;
             }
             
             time = 0;
@@ -158,14 +158,14 @@ public class Gameplay : MonoBehaviour
     }
 
     /// <summary>
-    /// Gives 60 s and clears flag1, so running out again brings the offer back.
+    /// Gives 60 s and clears flagextratime, so running out again brings the offer back.
     /// </summary>
     public void YesGetExtragiven()
     {
 
         time = 60f;
         getextratime.SetActive(false);
-        flag1 = 0;
+        flagextratime = 0;
         Joystick.SetActive(true);
     }
 
