@@ -33,13 +33,6 @@ public class Gameplay : MonoBehaviour
 
 
             }
-            else
-            {
-
-
-
-            }
-
 
         }
 
@@ -52,7 +45,6 @@ public class Gameplay : MonoBehaviour
         FailedScreen.SetActive(false);
         getextratime.SetActive(false);
 
-        Time.timeScale = 1f;
         flagcleared = 0;
         flagextratime = 0;
              
