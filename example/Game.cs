@@ -122,7 +122,7 @@ public static class Game
         menu.buttonsound = click;
         menu.hostess = Make("Hostess");
         menu.hostess.AddComponent<Renderer>();
-        menu.flags = Enumerable.Range(0, 4).Select(i => Make("Flag" + i)).ToArray();
+        menu.flags = Enumerable.Range(0, colors.Length).Select(i => Make("Flag" + i)).ToArray();
         menu.not_enough_cash = Make("NotEnoughCash", false);
         menu.no_vedio_availbe = Make("NoVideo", false);
         menu.lock_img = Make("Lock");
